@@ -237,11 +237,10 @@ namespace ALVITIA.Apex.ColdGUI
         /// </returns>
         public bool AbsoluteVisible()
         {
-            // Checks only the direct parent, not the whole chain. base.enabled is the
-            // MonoBehaviour flag, not the serialized enabled field below.
+            // base.enabled is the MonoBehaviour flag, not the serialized enabled field below.
             if (Parent != null)
             {
-                return Parent.Visible && Visible && base.enabled;
+                return Parent.AbsoluteVisible() && Visible && base.enabled;
             }
             else
             {
@@ -283,7 +282,7 @@ namespace ALVITIA.Apex.ColdGUI
         {
             if (Parent != null)
             {
-                return Parent.Enabled && Enabled;
+                return Parent.AbsoluteEnabled() && Enabled;
             }
             else
             {
@@ -635,8 +634,7 @@ namespace ALVITIA.Apex.ColdGUI
         {
             if (Parent != null)
             {
-                // Adds only the direct parent's rotation, not the whole chain.
-                return Rotation + Parent.Rotation;
+                return Rotation + Parent.CumulativeRotation();
             }
 
             return Rotation;

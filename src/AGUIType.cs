@@ -10,7 +10,7 @@ namespace ALVITIA.Apex.ColdGUI
         private string identifier = "";
         
         /// <summary>
-        /// Set only through Initialize(string).
+        /// Set only through Initialize.
         /// </summary>
         public string Identifier
         {
@@ -22,6 +22,7 @@ namespace ALVITIA.Apex.ColdGUI
         
         public void Initialize(IGUIType original)
         {
+            this.identifier = original.Identifier;
         }
     
         public void Initialize(string identifier)

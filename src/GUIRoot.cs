@@ -221,18 +221,18 @@ public class GUIRoot : AGUIContainer, IGUIRoot {
 				// 100-wide bars.
 				if (borderWidth > 0f){
 					leftRect.width = Mathf.Abs (borderWidth) * 0.5f;
-					bottomRect.width = Screen.width;
+					leftRect.height = Screen.height;
 					rightRect.width = leftRect.width;
+					rightRect.height = leftRect.height;
 					rightRect.x = Screen.width - rightRect.width;
-					topRect.width = bottomRect.width;
 					borderApplied = true;
 				}
 				// The rect named top is placed at the bottom of the screen and the one named
 				// bottom stays at y=0; both are still drawn.
 				if (borderHeight > 0f){
-					leftRect.height = Screen.height;
+					bottomRect.width = Screen.width;
 					bottomRect.height = Mathf.Abs (borderHeight) * 0.5f;
-					rightRect.height = leftRect.height;
+					topRect.width = bottomRect.width;
 					topRect.height = bottomRect.height;
 					topRect.y = Screen.height - topRect.height;
 					borderApplied = true;
