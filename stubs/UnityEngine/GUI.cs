@@ -159,7 +159,7 @@ namespace UnityEngine
             {
                 value = leftValue + Math.Clamp((pointer - position.x) / position.width, 0f, 1f) * (rightValue - leftValue);
             }
-            Output("HorizontalSlider", value.ToString("0.###", CultureInfo.InvariantCulture), position, slider, thumb);
+            Output("HorizontalSlider", Number(value), position, slider, thumb);
             return value;
         }
 
@@ -185,7 +185,7 @@ namespace UnityEngine
             if (image is Texture2D texture)
             {
                 Color c = texture.AppliedFirstPixel;
-                content += " " + string.Join(",", new[] { c.r, c.g, c.b, c.a }.Select(f => f.ToString("0.###", CultureInfo.InvariantCulture)));
+                content += " " + string.Join(",", new[] { c.r, c.g, c.b, c.a }.Select(Number));
             }
             Output("Texture", content, position);
         }
@@ -264,6 +264,11 @@ namespace UnityEngine
         private static float Clamp(float value, float max)
         {
             return Math.Max(0f, Math.Min(value, max));
+        }
+
+        private static string Number(float value)
+        {
+            return value.ToString("0.###", CultureInfo.InvariantCulture);
         }
 
         private static string Quote(string text)
