@@ -190,10 +190,13 @@ namespace ALVITIA.Apex.ColdGUI
 
             if (scrollView)
             {
-                this.scrollPosition = GUI.BeginScrollView(GetComponentSize(), this.scrollPosition, contentSize);
+                Rect scrollRect = GetComponentSize();
+                scrollRect.x += cumulativeOffset.x;
+                scrollRect.y += cumulativeOffset.y;
+                this.scrollPosition = GUI.BeginScrollView(scrollRect, this.scrollPosition, contentSize);
                 
-                cumulativeOffset.x += contentSize.x;
-                cumulativeOffset.y += contentSize.y;
+                cumulativeOffset.x = contentSize.x;
+                cumulativeOffset.y = contentSize.y;
             }
             else
             {

@@ -137,7 +137,7 @@ public class GUIRoot : AGUIContainer, IGUIRoot {
 			}
 			
 			// rect to draw with scaling
-			var scaledDrawingRect = new Rect(TranslateX + xOffset, TranslateY + yOffset, scaledWidth, scaledHeight);						
+			var scaledDrawingRect = new Rect(xOffset, yOffset, scaledWidth, scaledHeight);						
 			
 			// set boundary
 			GUI.BeginGroup(scaledDrawingRect);

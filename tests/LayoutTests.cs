@@ -66,19 +66,23 @@ namespace ALVITIA.Apex.ColdGUI.Tests
         public void OverflowingContainerScrollsWithTheWheelAndSkipsChildrenOutOfView()
         {
             GUIRoot root = Scene.Root();
+            root.LayoutType = GUILayoutType.GUILayoutVertical;
+            Scene.Add<GUILabel>(root, 100, 50).Text = "above";
             GUIGroup box = Scene.Add<GUIGroup>(root, 100, 50);
             box.gameObject.AddComponent<GUILayoutVertical>();
             for (int i = 1; i <= 4; i++)
             {
                 Scene.Add<GUILabel>(box).Text = i.ToString();
             }
-            Assert.Equal("1 2 3", Scene.Texts(Scene.Frame(root)));
+            Assert.Equal("above 1 2 3", Scene.Texts(Scene.Frame(root)));
 
             Scene.Frame(root, EventType.ScrollWheel, 50, 25, wheel: 30);
+            Assert.Equal(0f, box.ScrollOffset().y);
+            Scene.Frame(root, EventType.ScrollWheel, 50, 75, wheel: 30);
 
             var lines = Scene.Frame(root);
-            Assert.Equal("2 3 4", Scene.Texts(lines));
-            Assert.Equal("(0,-10,100,20) (0,10,100,20) (0,30,100,20)", Scene.Rects(lines));
+            Assert.Equal("above 2 3 4", Scene.Texts(lines));
+            Assert.Equal("(0,0,100,50) (0,40,100,20) (0,60,100,20) (0,80,100,20)", Scene.Rects(lines));
         }
     }
 }

@@ -7,15 +7,17 @@ namespace ALVITIA.Apex.ColdGUI.Tests
     public class RootTests
     {
         [Theory]
-        [InlineData(ColdGUIScaleMode.NoScale, false, "(200,75,400,300)")]
-        [InlineData(ColdGUIScaleMode.StretchToFill, false, "(0,0,800,450)")]
-        [InlineData(ColdGUIScaleMode.ScaleToFit, false, "(100,0,600,450)")]
-        [InlineData(ColdGUIScaleMode.ScaleAndCrop, false, "(0,-75,800,600)")]
-        [InlineData(ColdGUIScaleMode.NoScale, true, "(0,0,400,300)")]
+        [InlineData(ColdGUIScaleMode.NoScale, false, "(210,85,400,300)")]
+        [InlineData(ColdGUIScaleMode.StretchToFill, false, "(20,15,800,450)")]
+        [InlineData(ColdGUIScaleMode.ScaleToFit, false, "(115,15,600,450)")]
+        [InlineData(ColdGUIScaleMode.ScaleAndCrop, false, "(20,-55,800,600)")]
+        [InlineData(ColdGUIScaleMode.NoScale, true, "(10,10,400,300)")]
         public void RootFitsTheTreeToTheScreenEveryFrame(ColdGUIScaleMode mode, bool fullScreen, string rect)
         {
             GUIRoot root = Scene.Root(400, 300, mode);
             root.UsingFullScreen = fullScreen;
+            root.TranslateX = 10;
+            root.TranslateY = 10;
             Scene.Add<GUILabel>(root, 400, 300).Text = "fit";
             Screen.SetResolution(800, 450, false);
 
