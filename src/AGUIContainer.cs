@@ -82,8 +82,16 @@ namespace ALVITIA.Apex.ColdGUI
             {
                 if (value.Equals(Layout.Type) == false)
                 {
-                    // The old layout is destroyed at the start of the next Draw, not here.
-                    toDestroy = this.gameObject.GetComponent(typeof (ALVITIA.Apex.ColdGUI.AGUILayout));
+                    if (toDestroy != null)
+                    {
+                        // A layout set since the last Draw was never drawn, so it goes now.
+                        UnityEngine.Object.Destroy((ALVITIA.Apex.ColdGUI.AGUILayout)layout);
+                    }
+                    else
+                    {
+                        // The old layout is destroyed at the start of the next Draw, not here.
+                        toDestroy = this.gameObject.GetComponent(typeof (ALVITIA.Apex.ColdGUI.AGUILayout));
+                    }
 
                     switch (value)
                     {

@@ -83,7 +83,7 @@ namespace ALVITIA.Apex.ColdGUI
                         // Wraps before placing. With width 100, children 40 wide and gap 10, the x
                         // offsets are 0 and 50, and the third child starts a new row because
                         // 100+40 exceeds 100.
-                        if (x + child.GetComponentSize().width > containerWidth)
+                        if (x > 0 && x + child.GetComponentSize().width > containerWidth)
                         {
                             // new row
                             x = 0;
@@ -111,7 +111,7 @@ namespace ALVITIA.Apex.ColdGUI
                     {
                         // Same as Rows with the axes swapped: wraps on height, and the next column
                         // starts right of the widest child plus the horizontal gap.
-                        if (y + child.GetComponentSize().height > containerHeight)
+                        if (y > 0 && y + child.GetComponentSize().height > containerHeight)
                         {
                             // new column
                             y = 0;

@@ -127,9 +127,7 @@ public class GUITemplate : IGUITemplate
 						var v4 = (Vector4)pair.Value;
 						component.GetType().GetProperty(pair.Key).SetValue(component, new Color (v4.x, v4.y, v4.z, v4.w), null);
 					}catch{
-						// A null stored value makes this line itself throw, because of
-						// pair.Value.GetType().
-						Debug.LogError("Failed SetValue() for " + component.GetType() + " : " + pair.Key + " : " + pair.Value + " : " + pair.Value.GetType());
+						Debug.LogError("Failed SetValue() for " + component.GetType() + " : " + pair.Key + " : " + pair.Value + " : " + (pair.Value == null ? null : pair.Value.GetType()));
 					}
 				}
 			}								
