@@ -31,7 +31,10 @@ namespace ALVITIA.Apex.ColdGUI
             if(this.transform.parent != null)
             {
                 this.parent = this.transform.parent.GetComponent<AGUIContainer>();
-                this.parent.AddChild(this);
+                if(this.parent != null)
+                {
+                    this.parent.AddChild(this);
+                }
             }
             UpdateValueChanges();
         }
@@ -677,8 +680,8 @@ namespace ALVITIA.Apex.ColdGUI
 
         /// <summary>
         /// When a Relative flag flips, the stored value is converted so the on-screen result stays
-        /// the same. For example, 50 in a 200-wide parent becomes 0.25. A parent must exist when a
-        /// flag flips.
+        /// the same. For example, 50 in a 200-wide parent becomes 0.25. Without a parent, the screen
+        /// size is used.
         /// </summary>
         public virtual void UpdateValueChanges()
         {
@@ -691,7 +694,7 @@ namespace ALVITIA.Apex.ColdGUI
             if (oldRelativeX != relativeX)
             {
                 oldRelativeX = relativeX;
-                Rect ownerSize = Parent.GetComponentSize();
+                Rect ownerSize = Parent != null ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
                 if (oldRelativeX)
                 {
                     // flipped the value from false to true
@@ -712,7 +715,7 @@ namespace ALVITIA.Apex.ColdGUI
             if (oldRelativeY != relativeY)
             {
                 oldRelativeY = relativeY;
-                Rect ownerSize = Parent.GetComponentSize();
+                Rect ownerSize = Parent != null ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
                 if (oldRelativeY)
                 {
                     // flipped the value from false to true
@@ -733,7 +736,7 @@ namespace ALVITIA.Apex.ColdGUI
             if (oldRelativeWidth != relativeWidth)
             {
                 oldRelativeWidth = relativeWidth;
-                Rect ownerSize = Parent.GetComponentSize();
+                Rect ownerSize = Parent != null ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
                 if (oldRelativeWidth)
                 {
                     // flipped the value from false to true
@@ -754,7 +757,7 @@ namespace ALVITIA.Apex.ColdGUI
             if (oldRelativeHeight != relativeHeight)
             {
                 oldRelativeHeight = relativeHeight;
-                Rect ownerSize = Parent.GetComponentSize();
+                Rect ownerSize = Parent != null ? Parent.GetComponentSize() : new Rect(0, 0, Screen.width, Screen.height);
                 if (oldRelativeHeight)
                 {
                     // flipped the value from false to true

@@ -98,7 +98,8 @@ namespace ALVITIA.Apex.ColdGUI
         }
 
         /// <summary>
-        /// True when any corner of the child rect lies inside the container rect.
+        /// True when any corner of the child rect lies inside the container rect, or when the two
+        /// rects overlap, as for a child that covers the whole container.
         /// </summary>
         private bool Intersects(Rect containerSize, Rect childSize)
         {
@@ -107,7 +108,7 @@ namespace ALVITIA.Apex.ColdGUI
             Vector2 bottomRight = new Vector2(childSize.xMax, childSize.yMax);
             Vector2 bottomLeft = new Vector2(childSize.xMin, childSize.yMax);
 
-            return (containerSize.Contains(topLeft) || containerSize.Contains(topRight) || containerSize.Contains(bottomRight) || containerSize.Contains(bottomLeft));
+            return (containerSize.Contains(topLeft) || containerSize.Contains(topRight) || containerSize.Contains(bottomRight) || containerSize.Contains(bottomLeft) || containerSize.Overlaps(childSize));
         }
 
         /// <summary>

@@ -304,11 +304,12 @@ public class GUIRoot : AGUIContainer, IGUIRoot {
 		       	// The smallest ratio of the two.
 				var resOverall = Mathf.Min(resWidth,resHeight);
 		        
-				// Record border width or height
+				// Record border width or height: half the spare screen, in the scaled units the
+				// bars are drawn in.
 				if(resWidth > resOverall){
-					borderWidth = (Screen.width - Width) * resOverall;
+					borderWidth = (Screen.width / resOverall - Width) * 0.5f;
 				}else if( resHeight > resOverall ){
-		            borderHeight = (Screen.height - Height) * resOverall;
+		            borderHeight = (Screen.height / resOverall - Height) * 0.5f;
 				}	
 				
 				xOffset = (Screen.width - Width) * 0.5f;

@@ -212,13 +212,18 @@ public class GUITemplate : IGUITemplate
 				  evt.DeclaringType.Equals (typeof (UnityEngine.Object)) || // skip UnityEngine.Object events
 				  evt.DeclaringType.Equals (typeof (Component)))){
 			
-				// C# field-like and custom-accessor events have no raise method, so events
-				// declared that way are never captured.
+				// C# events have no raise method; their handlers are read from the private field
+				// behind the event, named like it with a lower-case first letter.
 				MethodInfo eventRaiser = evt.GetRaiseMethod();
 				if (eventRaiser != null){
 					Delegate remove = Delegate.CreateDelegate (evt.EventHandlerType, eventRaiser);
 					// Add throws if an event of the same name is already in the dictionary.
 					eventDictionary.Add (evt.Name, remove);
+				}
+				else{
+					FieldInfo handlers = evt.DeclaringType.GetField (char.ToLower (evt.Name[0]) + evt.Name.Substring (1), BindingFlags.Instance | BindingFlags.NonPublic);
+					if (handlers != null && handlers.GetValue (component) != null)
+						eventDictionary.Add (evt.Name, (Delegate)handlers.GetValue (component));
 				}
 			}
 		}

@@ -83,6 +83,12 @@ namespace ALVITIA.Apex.ColdGUI.Tests
             var lines = Scene.Frame(root);
             Assert.Equal("above 2 3 4", Scene.Texts(lines));
             Assert.Equal("(0,0,100,50) (0,40,100,20) (0,60,100,20) (0,80,100,20)", Scene.Rects(lines));
+
+            GUIGroup frame = Scene.Add<GUIGroup>(root, 100, 50);
+            GUILabel cover = Scene.Add<GUILabel>(frame, 120, 70);
+            cover.TranslateX = cover.TranslateY = -10;
+            cover.Text = "cover";
+            Assert.Contains("cover", Scene.Texts(Scene.Frame(root)));
         }
     }
 }

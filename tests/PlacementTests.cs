@@ -60,6 +60,11 @@ namespace ALVITIA.Apex.ColdGUI.Tests
             label.enabled = false;
             label.enabled = true;
             Assert.Equal(drawn, Scene.Frame(root));
+
+            root.RelativeWidth = true;
+            root.enabled = false;
+            root.enabled = true;
+            Assert.Equal(1f, root.Width);
         }
     }
 }

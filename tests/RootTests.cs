@@ -27,8 +27,8 @@ namespace ALVITIA.Apex.ColdGUI.Tests
         }
 
         [Theory]
-        [InlineData(ColdGUIScaleMode.ScaleToFit, 400, 300, 800, 450, "(-800,0,900,450) (700,0,900,450)")]
-        [InlineData(ColdGUIScaleMode.ScaleToFit, 400, 300, 800, 800, "(0,-1900,800,2000) (0,700,800,2000)")]
+        [InlineData(ColdGUIScaleMode.ScaleToFit, 400, 300, 800, 450, "(0,0,100,450) (700,0,100,450)")]
+        [InlineData(ColdGUIScaleMode.ScaleToFit, 1600, 600, 800, 450, "(0,0,800,75) (0,375,800,75)")]
         [InlineData(ColdGUIScaleMode.NoScale, 800, 600, 1000, 600, "(0,0,100,600) (0,0,0,0) (900,0,100,600) (0,0,0,0)")]
         [InlineData(ColdGUIScaleMode.NoScale, 800, 600, 800, 700, "(0,0,0,0) (0,0,800,50) (0,0,0,0) (0,650,800,50)")]
         public void BordersFillTheSpareScreen(ColdGUIScaleMode mode, int width, int height, int screenWidth, int screenHeight, string rects)

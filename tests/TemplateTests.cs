@@ -17,11 +17,11 @@ namespace ALVITIA.Apex.ColdGUI.Tests
             GUIButton button = Scene.Add<GUIButton>(group, 60, 20);
             button.Label = "OK";
             button.TranslateY = 10;
+            int clicks = 0;
+            button.ButtonDelegate += sender => clicks++;
 
             IGUITemplate template = SGUITemplateUtilities.BuildTemplateFromComponent(group);
             Assert.Equal("OK", template.ChildTemplates.Single().PropertyDictionary["Label"]);
-            int clicks = 0;
-            template.ChildTemplates[0].AddEvent("ButtonDelegate", (Delegates.VoidDelegate)(sender => clicks++));
             UnityEngine.Object.Destroy(group.gameObject);
 
             SGUITemplateUtilities.BuildComponentFromTemplate(template, root.transform);
@@ -40,6 +40,7 @@ namespace ALVITIA.Apex.ColdGUI.Tests
             template.AddProperty("BorderColor", new Vector4(1, 0, 0, 1));
             template.AddProperty("Removed", 2);
             template.RemoveProperty("Removed");
+            template.AddEvent("MouseOverDelegate", (Delegates.Vector2Delegate)((sender, position) => { }));
             template.AddEvent("NoSuchEvent", (Action)(() => { }));
             template.AddEvent("Gone", (Action)(() => { }));
             template.RemoveEvent("Gone");
@@ -60,6 +61,7 @@ namespace ALVITIA.Apex.ColdGUI.Tests
             Assert.Equal(new Color(1, 0, 0, 1), root.BorderColor);
             Assert.Contains("Unknown", log.ToString());
             Assert.Contains("NoSuchEvent", log.ToString());
+            Assert.DoesNotContain("MouseOverDelegate", log.ToString());
             Assert.DoesNotContain("Removed", log.ToString());
             Assert.DoesNotContain("Gone", log.ToString());
         }

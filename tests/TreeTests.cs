@@ -26,6 +26,9 @@ namespace ALVITIA.Apex.ColdGUI.Tests
 
             Object.Destroy(label.gameObject);
             Assert.Empty(group.Children);
+
+            GUILabel loose = Scene.Add<GUILabel>(new GameObject("Plain").transform);
+            Assert.Null(loose.Parent);
         }
 
         [Fact]

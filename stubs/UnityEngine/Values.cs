@@ -143,6 +143,12 @@ namespace UnityEngine
         {
             return point.x >= xMin && point.x < xMax && point.y >= yMin && point.y < yMax;
         }
+
+        /// <summary>True when the two rects share some area; touching edges do not count.</summary>
+        public bool Overlaps(Rect other)
+        {
+            return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax;
+        }
     }
 
     /// <summary>Only the 2-D affine part is kept: x' = m00 x + m01 y + m03, y' = m10 x + m11 y + m13.</summary>
