@@ -221,9 +221,10 @@ public class GUITemplate : IGUITemplate
 					eventDictionary.Add (evt.Name, remove);
 				}
 				else{
-					FieldInfo handlers = evt.DeclaringType.GetField (char.ToLower (evt.Name[0]) + evt.Name.Substring (1), BindingFlags.Instance | BindingFlags.NonPublic);
-					if (handlers != null && handlers.GetValue (component) != null)
-						eventDictionary.Add (evt.Name, (Delegate)handlers.GetValue (component));
+					FieldInfo field = evt.DeclaringType.GetField (char.ToLower (evt.Name[0]) + evt.Name.Substring (1), BindingFlags.Instance | BindingFlags.NonPublic);
+					Delegate handlers = field == null ? null : (Delegate)field.GetValue (component);
+					if (handlers != null)
+						eventDictionary.Add (evt.Name, handlers);
 				}
 			}
 		}
